@@ -44,10 +44,12 @@ public class DontDestroyManagerTests : SceneTest
 		server.Start();
 		Task.Run(() =>
 		{
-			for (HttpListenerContext c; (c = server.GetContext()) != null; c.Response.Close())
+			while (true)
 			{
+				HttpListenerContext c = server.GetContext();
 				c.Response.StatusCode = files.TryGetValue(c.Request.Url.AbsolutePath, out string text) ? 200 : 404;
 				c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(text ?? ""));
+				c.Response.Close();
 			}
 		});
 		DontDestroyManager manager = NewManager();
