@@ -33,7 +33,11 @@ public class CGoogleAnalytics : MonoBehaviour
 		// Repeat calls keep the first instance.
 		if ( m_ga == null )
 		{
+#if UNITY_IOS
+			m_ga = new GoogleAnalyticsForApps( profileId_iOS, appname, appversion, this );
+#else
 			m_ga = new GoogleAnalyticsForApps( profileId_Android, appname, appversion, this );
+#endif
 		}
 	}
 
